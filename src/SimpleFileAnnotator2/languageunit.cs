@@ -423,4 +423,316 @@ namespace SimpleFileAnnotator2
             }
         }
     }
+
+    /// <summary>
+    /// Polish strings, used when the language setting is "auto" and the culture is pl-PL.
+    /// </summary>
+    public class PolishLanguageUnit : LanguageUnit
+    {
+        public override String btnSelectDirectory
+        {
+            get
+            {
+                return "Otwórz";
+            }
+        }
+
+        public override String btnSelectDirectoryTooltip
+        {
+            get
+            {
+                return "Wyświetl okno wyboru folderu";
+            }
+        }
+
+        public override String btnSave
+        {
+            get
+            {
+                return "Zapisz";
+            }
+        }
+
+        public override String btnSaveTooltip
+        {
+            get
+            {
+                return "Zapisz opisy plików";
+            }
+        }
+
+        public override String btnRefreshTooltip
+        {
+            get
+            {
+                return "Wczytaj ponownie bieżący folder";
+            }
+        }
+
+        public override String btnUpDirectoryTooltip
+        {
+            get
+            {
+                return "Przejdź o jeden folder \"w górę\"";
+            }
+        }
+
+        public override String txtDirectoryTooltip
+        {
+            get
+            {
+                return "Ścieżka bieżącego folderu";
+            }
+        }
+
+        public override String txtSearchTooltip
+        {
+            get
+            {
+                return "Szukaj w nazwach plików lub w opisach";
+            }
+        }
+
+        public override String hdrFilename
+        {
+            get
+            {
+                return "Nazwa pliku";
+            }
+        }
+
+        public override String hdrModdate
+        {
+            get
+            {
+                return "Ostatnia modyfikacja";
+            }
+        }
+
+        public override String hdrHash
+        {
+            get
+            {
+                return "Skrót MD5";
+            }
+        }
+
+        public override String hdrNotes
+        {
+            get
+            {
+                return "Opisy";
+            }
+        }
+
+        public override String tblVersion
+        {
+            get
+            {
+                return "Wersja demonstracyjna 2.0. © Seltelin Tordero. ";
+            }
+        }
+
+        public override String tblAbout
+        {
+            get
+            {
+                return "O programie.";
+            }
+        }
+
+        public override String tblWait
+        {
+            get
+            {
+                return "Proszę czekać: trwa odczyt zawartości plików i generowanie ich unikalnych skrótów. Może to potrwać kilkadziesiąt sekund, zależnie od rozmiaru plików.";
+            }
+        }
+
+        /// <summary>
+        /// Licence text appended to the about box, in Polish; laid out as the English one.
+        /// </summary>
+        private String eula = "* Przed zakupem, instalacją i użyciem programu Simple File Annotator (\"OPROGRAMOWANIE\", \"APLIKACJA\", \"PROGRAM\") należy uważnie przeczytać i zaakceptować wszystkie poniższe warunki.\n\n"
+            + "* Niniejsza Umowa Licencyjna Użytkownika Końcowego (\"EULA\") jest umową prawną między Tobą (osobą fizyczną lub podmiotem) a Seltelinem Tordero (\"AUTOREM\").\n\n"
+            + "* Instalując (w przypadku pliku instalacyjnego) i uruchamiając (w przypadku pakietu przenośnego) OPROGRAMOWANIE, zgadzasz się przestrzegać warunków niniejszej EULA. \n\n"
+            + "1. Licencja daje prawo do używania aplikacji Simple File Annotator.\n\n"
+            + "2. Licencja rozróżnia dwa rodzaje użytkowania:\n"
+            + "\t2. 1. Użytek osobisty: osoba fizyczna używa aplikacji do własnych, osobistych celów na własnych komputerach. W tym przypadku licencja daje prawo do instalacji i używania oprogramowania na maksymalnie trzech stanowiskach należących do Ciebie.\n"
+            + "\t2. 2. Użytek firmowy: podmiot (firma, instytucja, organizacja) używa aplikacji do celów swojej działalności (zbiorowych). W tym przypadku licencja daje prawo do instalacji oprogramowania na jednym stanowisku należącym do podmiotu i używania go przez każdego z pracowników lub członków podmiotu. \n"
+            + "\t2. 3. Stanowisko oznacza system operacyjny Microsoft® Windows® działający na fizycznym komputerze lub w oprogramowaniu maszyny wirtualnej.\n\n"
+            + "3. Program komputerowy Simple File Annotator jest wyłączną własnością Seltelina Tordero. Prawa autorskie należą do Seltelina Tordero. Prawo do sporządzania kopii i modyfikowania oprogramowania przysługuje wyłącznie Seltelinowi Tordero. Użytkownik otrzymuje tylko te prawa, które zostały wprost wyrażone w EULA.\n\n"
+            + "4. Posiadacz licencji może:\n"
+            + "\t4. 1. Używać programu w dowolnych celach, w tym komercyjnych, jeśli spełniony jest warunek dozwolonej liczby stanowisk.\n"
+            + "\t4. 2. Sporządzić jedną kopię zapasową pliku wykonywalnego programu i jego pakietu instalacyjnego.\n"
+            + "\t4. 3. Używać oprogramowania na warunkach licencji bezterminowo.\n\n"
+            + "5. Posiadaczowi licencji NIE wolno:\n"
+            + "\t5. 1. Kopiować programu bez pisemnej zgody autora.\n"
+            + "\t5. 2. Udostępniać programu nikomu, kto nie posiada licencji.\n"
+            + "\t5. 3. Poddawać programu inżynierii wstecznej, dekompilować, odszyfrowywać, deasemblować ani w inny sposób próbować odtworzyć jego kodu źródłowego.\n"
+            + "\t5. 4. Wprowadzać jakichkolwiek zmian w pliku wykonywalnym aplikacji.\n"
+            + "\t5. 5. Instalować programu na liczbie stanowisk przekraczającej warunki licencji.\n"
+            + "\t5. 6. Rozpowszechniać programu ani żadnego z jego składników.\n"
+            + "\t5. 7. Odsprzedawać licencji na używanie programu.\n\n"
+            + "6. Wyłączenie odpowiedzialności\nAutor, Seltelin Tordero, nie ponosi odpowiedzialności za jakiekolwiek błędy i szkody spowodowane używaniem programu, za utratę danych lub uszkodzenie sprzętu komputerowego, na którym działa program, ani za skutki awarii, które wystąpiły podczas działania programu. Autor nie gwarantuje, że oprogramowanie jest wolne od błędów lub będzie działać bez przerw. Używasz oprogramowania na własne ryzyko. Autor zapewnia, że dołożył wszelkich starań, aby aplikacja działała poprawnie w systemach spełniających wymagania programowe i sprzętowe opisane w dokumentacji. \n\n"
+            + "7. Licencjobiorca zobowiązuje się dołożyć wszelkich starań, aby zapobiec nieuprawnionemu kopiowaniu i używaniu programu. W razie nieprzestrzegania powyższych warunków umowę uważa się za zerwaną.\n\n"
+            + "8. Wyjątki dla wersji demonstracyjnej (\"DEMO\"):\n"
+            + "\t8. 1. Wersja demonstracyjna jest całkowicie bezpłatna, ale ma ograniczenia funkcjonalne.\n"
+            + "\t8. 2. Następujące warunki EULA NIE dotyczą wersji demonstracyjnej: 2, 5.1, 5.2, 5.5, 5.6, 7.\n"
+            + "\t8. 3. Wersja demonstracyjna może być swobodnie używana i rozpowszechniana bez ograniczeń, o ile pozostaje niezmieniona.\n\n"
+            + "9. Simple File Annotator jest chroniony prawem autorskim i traktatami międzynarodowymi. Nieuprawnione rozpowszechnianie tego programu lub jakiejkolwiek jego części może skutkować surową odpowiedzialnością cywilną i karną i będzie ścigane w najszerszym zakresie dopuszczalnym przez prawo. \n\n"
+            + "10. Wszelkie prawa, które nie zostały tu wyraźnie przyznane, są zastrzeżone przez autora.";
+
+        public override String tbAbouttext
+        {
+            get
+            {
+                return String.Format("{0}\n{1}\n{2}\n{3}", "Simple File Annotator", "Wersja DEMONSTRACYJNA 2.0.0", "Kompilacja: " + BUILD, "© Seltelin Tordero. Wszelkie prawa zastrzeżone. \n\n"
+                    + "Umowa Licencyjna Użytkownika Końcowego (EULA): \n\n" + eula);
+            }
+        }
+
+        public override String winAbouttitle
+        {
+            get
+            {
+                return "Informacje o programie";
+            }
+        }
+
+        public override String btnAboutok
+        {
+            get
+            {
+                return "OK";
+            }
+        }
+
+        public override String btnFilterModeTooltip
+        {
+            get
+            {
+                return "Przełącz tryb wyszukiwania: pokazuj pliki, które zawierają lub *nie* zawierają podanego tekstu";
+            }
+        }
+
+        public override String btnDeleteTooltip
+        {
+            get
+            {
+                return "Usuń wszystkie wyświetlane pliki i foldery";
+            }
+        }
+
+        public override String clmHashTooltip
+        {
+            get
+            {
+                return "Wartość, która jest unikalna dla zawartości pliku";
+            }
+        }
+
+        public override String tblLostUsersHint
+        {
+            get
+            {
+                return "Przeciągnij i upuść tutaj ikonę folderu lub użyj przycisku Otwórz, aby wyświetlić zawartość folderu";
+            }
+        }
+
+        public override String strSaveerror
+        {
+            get
+            {
+                return "Wystąpił błąd podczas zapisywania pliku na dysku: ";
+            }
+        }
+
+        public override String strExitnonsaved
+        {
+            get
+            {
+                return "Opisy plików zawierają niezapisane zmiany. Czy chcesz zamknąć aplikację?";
+            }
+        }
+
+        public override String strSwitchdirnonsaved
+        {
+            get
+            {
+                return "Opisy plików zawierają niezapisane zmiany. Czy chcesz otworzyć inny folder?";
+            }
+        }
+
+        public override String strIndexopenerror
+        {
+            get
+            {
+                return "Wystąpił błąd podczas odczytu pliku opisów !sfaindex.xhtml";
+            }
+        }
+
+        public override String strLockedfiles
+        {
+            get
+            {
+                return "W bieżącym folderze są pliki, których nie można odczytać. Mogą być używane przez inne programy. Dlatego wyświetlany widok folderu nie zawiera skrótów tych plików. Może to sprawić, że powiązanie opisów z plikami nie będzie działać poprawnie";
+            }
+        }
+
+        public override String strFolderbrowserdescr
+        {
+            get
+            {
+                return "Wybierz folder do wyświetlenia";
+            }
+        }
+
+        public override String strFoldervalidationerr
+        {
+            get
+            {
+                return "Folder nie istnieje";
+            }
+        }
+
+        public override String strDelete_p1
+        {
+            get
+            {
+                return "Ta operacja trwale usunie ";
+            }
+        }
+
+        public override String strDelete_p2
+        {
+            get
+            {
+                return " wyświetlanych elementów (plików i folderów). Czy chcesz kontynuować?";
+            }
+        }
+
+        public override String strDeleteErrors
+        {
+            get
+            {
+                return "Niektóre pliki są zablokowane i nie można ich usunąć. Mogą być otwarte w innej aplikacji";
+            }
+        }
+
+        public override String strDeleteConsiderReload
+        {
+            get
+            {
+                return "Kliknij przycisk ponownego wczytania, aby widok był aktualny";
+            }
+        }
+
+        public override String strDirAccessError
+        {
+            get
+            {
+                return "Wystąpił błąd podczas dostępu do folderu. Przyczyną mogą być niewystarczające uprawnienia w systemie plików lub problem z siecią w przypadku udziału CIFS/SMB";
+            }
+        }
+    }
 }
