@@ -826,10 +826,6 @@ namespace SimpleFileAnnotator2
             GridViewColumnHeader header = sender as GridViewColumnHeader;
             string field = (string)header.Tag;
 
-            // Set before the branch below compares it with header, so the else branch always sees
-            // the clicked header as InstanceHeader.
-            SortAdorner.InstanceHeader = header;
-
             // Not beautiful, but works!
             Action<System.ComponentModel.ListSortDirection> sortFilesList = delegate(System.ComponentModel.ListSortDirection dir) {
                 if (field == "Name")
@@ -900,8 +896,6 @@ namespace SimpleFileAnnotator2
                                 System.ComponentModel.ListSortDirection.Ascending
                             );
                         }
-
-                        AdornerLayer.GetAdornerLayer(header).Add(SortAdorner.Instance);
                     }
 
                     else if (SortAdorner.Instance.Direction
@@ -927,6 +921,10 @@ namespace SimpleFileAnnotator2
                 }
 
                 AdornerLayer.GetAdornerLayer(header).Add(SortAdorner.Instance);
+
+                // Set only now, so the branches above compared the click with the header that the
+                // old arrow stood on.
+                SortAdorner.InstanceHeader = header;
             }
         }
 
