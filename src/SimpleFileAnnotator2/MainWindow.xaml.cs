@@ -55,6 +55,9 @@ namespace SimpleFileAnnotator2
             ResetProgramState();
             _app = (App)Application.Current;
 
+            // The window's bindings take their interface strings from the language chosen at start.
+            DataContext = _app.CurrentLanguageUnit;
+
             _saveCommand = new RoutedCommand(
                     "Save",
                     typeof(MainWindow),

@@ -10,11 +10,12 @@ namespace SimpleFileAnnotator2
     {
         /// <summary>
         /// Builds the about window's controls from AboutWindow.xaml; the OK button's Click is wired
-        /// there to btnOk_Click.
+        /// there to btnOk_Click, and the texts are bound to the language chosen at start.
         /// </summary>
         public AboutWindow()
         {
             InitializeComponent();
+            DataContext = ((App)Application.Current).CurrentLanguageUnit;
         }
 
         /// <summary>
