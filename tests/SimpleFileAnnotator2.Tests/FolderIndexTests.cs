@@ -59,9 +59,9 @@ namespace SimpleFileAnnotator2.Tests
             return path;
         }
 
-        private static string NotesOf(IndexBuilder indexBuilder, string name)
+        private static MemoryFile Entry(IndexBuilder indexBuilder, string name)
         {
-            return indexBuilder.MemoryFiles.Single(f => f.Name == name).Notes;
+            return indexBuilder.MemoryFiles.Single(f => f.Name == name);
         }
 
         [Fact]
@@ -103,16 +103,16 @@ namespace SimpleFileAnnotator2.Tests
             Write("a.txt", "alpha");
             Directory.CreateDirectory(Path.Combine(_dir, "sub"));
             IndexBuilder first = Open();
-            first.MemoryFiles.Single(f => f.Name == "a.txt").Notes = "line 1\r\nline <2> & \"3\"";
-            first.MemoryFiles.Single(f => f.Name == "sub").Notes = "a folder";
+            Entry(first, "a.txt").Notes = "line 1\r\nline <2> & \"3\"";
+            Entry(first, "sub").Notes = "a folder";
             first.CommitIndexContents();
 
             IndexStatus status;
             IndexBuilder second = Open(out status);
 
             Assert.Equal(IndexStatus.SuccessfulRead, status);
-            Assert.Equal("line 1\r\nline <2> & \"3\"", NotesOf(second, "a.txt"));
-            Assert.Equal("a folder", NotesOf(second, "sub"));
+            Assert.Equal("line 1\r\nline <2> & \"3\"", Entry(second, "a.txt").Notes);
+            Assert.Equal("a folder", Entry(second, "sub").Notes);
 
             File.WriteAllText(Path.Combine(_dir, "!sfaindex.xhtml"), "<ArrayOfIndexFile><IndexFile");
             Open(out status);
@@ -126,24 +126,24 @@ namespace SimpleFileAnnotator2.Tests
             Write("a.txt", "alpha");
             Write("b.txt", "beta");
             IndexBuilder first = Open();
-            first.MemoryFiles.Single(f => f.Name == "a.txt").Notes = "note a";
-            first.MemoryFiles.Single(f => f.Name == "b.txt").Notes = "note b";
+            Entry(first, "a.txt").Notes = "note a";
+            Entry(first, "b.txt").Notes = "note b";
             first.CommitIndexContents();
 
             File.Move(Path.Combine(_dir, "a.txt"), Path.Combine(_dir, "renamed.txt"));
             Write("b.txt", "beta, changed");
             IndexBuilder second = Open();
 
-            Assert.Equal("note a", NotesOf(second, "renamed.txt"));
-            Assert.Equal("note b", NotesOf(second, "b.txt"));
+            Assert.Equal("note a", Entry(second, "renamed.txt").Notes);
+            Assert.Equal("note b", Entry(second, "b.txt").Notes);
 
             File.Delete(Path.Combine(_dir, "b.txt"));
             Write("new.txt", "gamma");
             IndexBuilder third = Open();
 
             Assert.Equal(new[] { "!sfaindex.xhtml", "new.txt", "renamed.txt" }, third.MemoryFiles.Select(f => f.Name).OrderBy(n => n, StringComparer.Ordinal));
-            Assert.Equal("", NotesOf(third, "new.txt"));
-            Assert.Equal("note a", NotesOf(third, "renamed.txt"));
+            Assert.Equal("", Entry(third, "new.txt").Notes);
+            Assert.Equal("note a", Entry(third, "renamed.txt").Notes);
         }
 
         [Fact]
@@ -152,7 +152,7 @@ namespace SimpleFileAnnotator2.Tests
             Directory.CreateDirectory(Path.Combine(_dir, "sub"));
             Write("a.txt", "alpha");
             IndexBuilder indexBuilder = Open();
-            indexBuilder.MemoryFiles.Single(f => f.Name == "a.txt").Notes = "one\r\ntwo";
+            Entry(indexBuilder, "a.txt").Notes = "one\r\ntwo";
             indexBuilder.CommitIndexContents();
 
             // As a browser does: href="#stylesheet" names the element whose id is "stylesheet".
