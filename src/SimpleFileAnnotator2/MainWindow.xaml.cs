@@ -506,6 +506,11 @@ namespace SimpleFileAnnotator2
 
             if (Directory.Exists(dropped))
             {
+                if (!DiscardNonsavedView())
+                {
+                    return;
+                }
+
                 txtDirectory.Text = dropped;
                 LoadDirectory();
                 return;
@@ -516,6 +521,11 @@ namespace SimpleFileAnnotator2
                 // Dropping the index file itself opens the folder that contains it.
                 if (Path.GetFileName(dropped) == "!sfaindex.xhtml")
                 {
+                    if (!DiscardNonsavedView())
+                    {
+                        return;
+                    }
+
                     txtDirectory.Text = Path.GetDirectoryName(dropped);
                     LoadDirectory();
                     return;
