@@ -126,11 +126,12 @@ using System.Linq;
                 var renamed = from f in _diskDirectory.DiskFiles
                               where f.Hash != "(DIR)"
                               join i in _indexContents.IndexFiles on f.Hash equals i.Hash
-                              where f.Name != i.Name
+                              where f.Name != i.Name && _indexContents.IndexFiles.All(x => x.Name != f.Name)
                               select new { f, i };
 
-                // Renamed means same content hash under a new name, so notes follow the content;
-                // directories are left out because they all share the "(DIR)" hash.
+                // Renamed means same content hash under a name the index does not hold, so notes
+                // follow the content; a file that kept its name keeps its own notes. Directories are
+                // left out because they all share the "(DIR)" hash.
                 var renamed_mem = (from d in renamed
                                                    select new MemoryFile()
                                                    {
@@ -141,8 +142,8 @@ using System.Linq;
                                                    });
                 
 
-                // The comparer drops entries matching on name and hash, so a file that is both
-                // unchanged and renamed-matched against another entry appears once.
+                // The comparer drops entries matching on name and hash, so a file whose content
+                // matches several index entries appears once.
                 var unchanged_renamed_modified = unchanged_mem
                    .Union(renamed_mem, _hashNameComparer);
 

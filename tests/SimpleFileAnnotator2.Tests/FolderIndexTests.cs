@@ -144,6 +144,13 @@ namespace SimpleFileAnnotator2.Tests
             Assert.Equal(new[] { "!sfaindex.xhtml", "new.txt", "renamed.txt" }, third.MemoryFiles.Select(f => f.Name).OrderBy(n => n, StringComparer.Ordinal));
             Assert.Equal("", Entry(third, "new.txt").Notes);
             Assert.Equal("note a", Entry(third, "renamed.txt").Notes);
+
+            // b.txt keeps its name and takes a.txt's old content: its own note, listed once.
+            File.Delete(Path.Combine(_dir, "new.txt"));
+            Write("b.txt", "alpha");
+            IndexBuilder fourth = Open();
+
+            Assert.Equal("note b", Entry(fourth, "b.txt").Notes);
         }
 
         [Fact]
