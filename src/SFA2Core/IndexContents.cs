@@ -161,7 +161,8 @@ private static readonly string styleSheet2 = @"
                 // FileMode.Create truncates any earlier index.
                 FileStream fs = new FileStream(Path.Combine(_directory,"!sfaindex.xhtml"), FileMode.Create);
                 
-                sw = new StreamWriter(fs);
+                // Written in the UTF-16 that the XML declaration names.
+                sw = new StreamWriter(fs, Encoding.Unicode);
                 sw.Write(buf1);
                 
             }

@@ -159,13 +159,13 @@ namespace SimpleFileAnnotator2.Tests
             Directory.CreateDirectory(Path.Combine(_dir, "sub"));
             Write("a.txt", "alpha");
             IndexBuilder indexBuilder = Open();
-            Entry(indexBuilder, "a.txt").Notes = "one\r\ntwo";
+            Entry(indexBuilder, "a.txt").Notes = "one\r\ntwo żółć";
             indexBuilder.CommitIndexContents();
 
-            // As a browser does: href="#stylesheet" names the element whose id is "stylesheet".
+            // As a browser does: the file is read in the encoding it declares, and
+            // href="#stylesheet" names the element whose id is "stylesheet".
             var document = new XmlDocument();
-            string saved = File.ReadAllText(Path.Combine(_dir, "!sfaindex.xhtml"));
-            using (var reader = XmlReader.Create(new StringReader(saved), new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse }))
+            using (var reader = XmlReader.Create(Path.Combine(_dir, "!sfaindex.xhtml"), new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse }))
             {
                 document.Load(reader);
             }
@@ -182,7 +182,7 @@ namespace SimpleFileAnnotator2.Tests
             string page = html.ToString();
             Assert.Equal(3, page.Split(new[] { "<tr" }, StringSplitOptions.None).Length - 1);
             Assert.Contains("[sub]", page);
-            Assert.Contains("one<br>two", page);
+            Assert.Contains("one<br>two żółć", page);
         }
     }
 }
