@@ -94,7 +94,7 @@ using System.Linq;
                 var added =
                     from f in _diskDirectory.DiskFiles
                     where _indexContents.IndexFiles.All(
-                                i => f.Hash == "(DIR)"? i.Name != f.Name: 
+                                i => f.Hash == DiskDirectory.DIRMD5? i.Name != f.Name: 
                                      i.Name != f.Name && i.Hash != f.Hash)
                     select new MemoryFile()
                     {
@@ -124,14 +124,14 @@ using System.Linq;
 
                 //RENAMED FILES
                 var renamed = from f in _diskDirectory.DiskFiles
-                              where f.Hash != "(DIR)"
+                              where f.Hash != DiskDirectory.DIRMD5
                               join i in _indexContents.IndexFiles on f.Hash equals i.Hash
                               where f.Name != i.Name && _indexContents.IndexFiles.All(x => x.Name != f.Name)
                               select new { f, i };
 
                 // Renamed means same content hash under a name the index does not hold, so notes
                 // follow the content; a file that kept its name keeps its own notes. Directories are
-                // left out because they all share the "(DIR)" hash.
+                // left out because they all share the DIRMD5 hash.
                 var renamed_mem = (from d in renamed
                                                    select new MemoryFile()
                                                    {
@@ -155,10 +155,10 @@ using System.Linq;
                 // Directories come first, then other files, each group newest first; this is the
                 // order the list and the saved index use.
                 var memoryFilesDir = combined
-                                        .Where(f => f.Hash == "(DIR)")
+                                        .Where(f => f.Hash == DiskDirectory.DIRMD5)
                                         .OrderByDescending(f => f.ModDate);
                 var memoryFilesOther = combined
-                                            .Where(f => f.Hash != "(DIR)")
+                                            .Where(f => f.Hash != DiskDirectory.DIRMD5)
                                             .OrderByDescending(f => f.ModDate);
 
                 // The combined query is lazy and is enumerated twice, so ToList fixes one result

@@ -462,11 +462,11 @@ namespace SimpleFileAnnotator2
             var item = _lastSelectedItem;
             if (item != null)
             {
-                // Entries whose Hash is "(DIR)" are subfolders and are opened inside the app;
+                // Entries whose Hash is DIRMD5 are subfolders and are opened inside the app;
                 // anything else is passed to the shell, and failures to open are ignored.
                 string wannaOpen = Path.Combine(CurrentDirectory, item.Name);
 
-                if (item.Hash != "(DIR)")
+                if (item.Hash != DiskDirectory.DIRMD5)
                 {
                     try
                     {
