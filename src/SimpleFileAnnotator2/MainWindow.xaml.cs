@@ -123,7 +123,7 @@ namespace SimpleFileAnnotator2
                     // the window marked unsaved.
                     _notepadDirty = false;
 
-                    SFA2MainWindow.Title = "Simple File Annotator Demo";
+                    SFA2MainWindow.Title = LanguageUnit.MAINWINDOWTITLE;
 
                     try
                     {
@@ -133,7 +133,7 @@ namespace SimpleFileAnnotator2
                     catch (Exception e)
                     {
                         _notepadDirty = true;
-                        SFA2MainWindow.Title = "Simple File Annotator Demo *";
+                        SFA2MainWindow.Title = LanguageUnit.MAINWINDOWTITLE + " *";
                         MessageBox.Show(
                             string.Format(
                                 "{0}({1}).",
@@ -256,7 +256,7 @@ namespace SimpleFileAnnotator2
 
             _notepadDirty = false;
 
-            SFA2MainWindow.Title = "Simple File Annotator Demo";
+            SFA2MainWindow.Title = LanguageUnit.MAINWINDOWTITLE;
 
             bdLostUsers.Visibility = Visibility.Visible;
         }
@@ -397,7 +397,7 @@ namespace SimpleFileAnnotator2
                     }
 
                     SFA2MainWindow.Cursor = Cursors.Arrow;
-                    SFA2MainWindow.Title = "Simple File Annotator Demo";
+                    SFA2MainWindow.Title = LanguageUnit.MAINWINDOWTITLE;
 
                     bdWait.Visibility = Visibility.Hidden;
 
@@ -945,7 +945,7 @@ namespace SimpleFileAnnotator2
         {
             _notepadDirty = true;
 
-            SFA2MainWindow.Title = "Simple File Annotator Demo *";
+            SFA2MainWindow.Title = LanguageUnit.MAINWINDOWTITLE + " *";
         }
 
         private void SFA2MainWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
