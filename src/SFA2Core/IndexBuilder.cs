@@ -144,13 +144,13 @@ using System.Linq;
 
                 // The comparer drops entries matching on name and hash, so a file whose content
                 // matches several index entries appears once.
-                var unchanged_renamed_modified = unchanged_mem
+                var unchanged_renamed = unchanged_mem
                    .Union(renamed_mem, _hashNameComparer);
 
                 // Added files never overlap the unchanged, renamed or modified sets, since they
                 // share neither name nor hash with any index entry.
-                var added_unchanged = unchanged_renamed_modified.Concat(added) ;
-                var combined = added_unchanged.Concat(modified_mem);
+                var unchanged_renamed_added = unchanged_renamed.Concat(added) ;
+                var combined = unchanged_renamed_added.Concat(modified_mem);
 
                 // Directories come first, then other files, each group newest first; this is the
                 // order the list and the saved index use.

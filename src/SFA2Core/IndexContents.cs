@@ -143,10 +143,10 @@ private static readonly string styleSheet2 = @"
                
                 StringBuilder sb = new StringBuilder();
                
-                StringWriter stingWriter = new StringWriter(sb);
+                StringWriter stringWriter = new StringWriter(sb);
 
                 XmlWriterSettings settings = new XmlWriterSettings { Indent = true, Encoding = Encoding.Unicode };
-                xw = XmlWriter.Create(stingWriter, settings);
+                xw = XmlWriter.Create(stringWriter, settings);
               
                 s.Serialize(xw, _indexFiles);
 
@@ -213,9 +213,9 @@ private static readonly string styleSheet2 = @"
                 string buf = Regex.Replace(sr2.ReadToEnd(), @"<!DOCTYPE.*]>", "",RegexOptions.Singleline);
                 string buf2 = Regex.Replace(buf, @"<xsl:stylesheet.*</xsl:stylesheet>", "",RegexOptions.Singleline);
 
-                StringReader stingReader = new StringReader(buf2);
+                StringReader stringReader = new StringReader(buf2);
                 
-                xr = XmlReader.Create(stingReader);
+                xr = XmlReader.Create(stringReader);
 
                 _indexFiles = (List<IndexFile>)s.Deserialize(xr);
             }

@@ -62,7 +62,7 @@ namespace SFA2Core
             // a failure.
             FileStream fStream = null;
             MD5 md5 = null;
-            String sha1Value = null;
+            String md5Value = null;
 
             try
             {
@@ -78,11 +78,11 @@ namespace SFA2Core
                     formatedValueBuilder.Append(x);
                 }
 
-                sha1Value = formatedValueBuilder.ToString();
+                md5Value = formatedValueBuilder.ToString();
             }
             catch(Exception)
             {
-                sha1Value = null;
+                md5Value = null;
             }
             finally
             {
@@ -96,7 +96,7 @@ namespace SFA2Core
                 }
                 
             }
-            return sha1Value;
+            return md5Value;
         }
 
         /// <summary>
