@@ -20,7 +20,6 @@ using System.Linq;
             public List<MemoryFile> MemoryFiles
             {
                 get { return _memoryFiles; }
-                private set { }
             }
 
             public string ActualCurrentDirectory
@@ -39,9 +38,7 @@ using System.Linq;
 
             public Task<List<DiskFile>> EnumerateDiskFiles()
             {
-                Task<List<DiskFile>> res = _diskDirectory.EnumerateFilesAsync();
-
-                return res;
+                return _diskDirectory.EnumerateFilesAsync();
             }
             /// <summary>
             /// Error means the file exists but could not be read; NotExists leaves an empty list so

@@ -442,8 +442,7 @@ namespace SimpleFileAnnotator2
                 return;
             }
 
-            string current = CurrentDirectory;
-            string up = Path.GetDirectoryName(current);
+            string up = Path.GetDirectoryName(CurrentDirectory);
 
             if (!string.IsNullOrEmpty(up))
             {

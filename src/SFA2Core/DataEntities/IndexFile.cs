@@ -20,10 +20,8 @@ namespace SFA2Core.DataEntities
         public override string ToString()
         {
             string resFormat = "Name:    {0}\nHash:    {1}\nNotes:   {2}\n";
-            string res = string.Format(resFormat, Name, Hash, Notes);
 
-
-            return res ;
+            return string.Format(resFormat, Name, Hash, Notes);
         }
     }
 }
